@@ -324,6 +324,7 @@ public class GameManager : MonoBehaviour {
 
     public void jellyBellyPanel()
     {
+        PlayerPrefs.SetInt("jellybelly", 1);
         PlayerPrefs.SetInt("jellySelectpanel", 0);
         PlayerPrefs.SetInt("inapppanel", 0);
 
