@@ -54,7 +54,7 @@ namespace UnityEngine
             foreach (var due in invokes.Where(i => i.due <= now).OrderBy(i => i.due).ToList())
             {
                 invokes.Remove(due);
-                if (!due.target.gameObject.destroyed) Call(due.target, due.method);
+                if (due.target.gameObject.activeInHierarchy) Call(due.target, due.method);
             }
 
             Input.down.Clear();
@@ -67,7 +67,7 @@ namespace UnityEngine
 
         static void Remove(GameObject g)
         {
-            g.destroyed = true;
+            g.inScene = false;
             if (g.transform.parent == null) roots.Remove(g);
             else g.transform.parent.children.Remove(g.transform);
         }

@@ -43,7 +43,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool destroyed;
+        internal bool inScene;
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
@@ -55,13 +55,14 @@ namespace UnityEngine
         {
             this.name = name;
             transform = AddComponent<Transform>();
+            this.inScene = inScene;
             if (inScene) PlayerLoop.roots.Add(this);
         }
 
         /// <summary>Host: an object outside the scene, as Unity's prefab assets are.</summary>
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelf && (transform.parent == null ? inScene : transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => activeSelf = value;
 
