@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public static class Program
 {
     public const float FrameStep = 0.02f;
-    const string Usage = "usage: click METHOD [ARG] | start | page N | jellypage N | scroll V | key Escape|Space | wait SECONDS"
+    const string Usage = "usage: click METHOD [ARG] | start | hit A B | enter A B | page N | jellypage N | scroll V | key Escape|Space | wait SECONDS"
         + " | ads ready|none | ad Finished|Skipped|Failed | net on|off | show";
 
     public static void Main(string[] args)
@@ -57,6 +57,12 @@ public static class Program
                     gm.gameObject.SendMessage("LevelSelect", gm.tapToStartPanel.name);
                     break;
                 case "start":
+                    break;
+                case "hit" or "enter" when GameObject.Find(word[1]) is GameObject a && GameObject.Find(word[2]) is GameObject b:
+                    bool hit = word[0] == "hit";
+                    object Touching(GameObject other) => hit ? new Collision2D(other) : other.GetComponent<Collider2D>();
+                    a.SendMessage(hit ? "OnCollisionEnter2D" : "OnTriggerEnter2D", Touching(b));
+                    b.SendMessage(hit ? "OnCollisionEnter2D" : "OnTriggerEnter2D", Touching(a));
                     break;
                 case "page":
                     gm.ssr._currentPage = int.Parse(word[1]);
@@ -119,13 +125,22 @@ public static class Program
             gm.FirstChild[0].transform.GetChild(0).GetComponent<SpriteRenderer>().sprite }.Select(Name));
         Console.WriteLine($"sprites: vibratebtn={Name(gm.vibratebtn.sprite)} card={Name(Label(gm).transform.parent.GetComponent<Image>().sprite)} jellies={jellies}");
         Console.WriteLine("shop: " + string.Join(" ", GameScene.Colours.Select((c, i) => $"{c}={gm.jelliesobject[i].name}/{gm.jelliesobject[i].tag}")));
-        Console.WriteLine($"timeScale={Time.timeScale} camera: size={gm.cam.orthographicSize:0.##} position={gm.cam.transform.position}");
+        Console.WriteLine($"timeScale={Time.timeScale} camera: size={gm.cam.orthographicSize:0.##} position={gm.cam.transform.position}"
+            + $" background={gm.cam.backgroundColor} projection={gm.cam.projectionMatrix}");
         List<GameObject> levels = PlayerLoop.Objects().Intersect(gm.levels).ToList();
         string active = string.Join(" ", levels.Where(l => l.activeSelf).Select(l => l.name));
         Console.WriteLine($"levels: {(levels.Count < 100 ? string.Join(" ", levels.Select(l => l.name)) : "all 100")} remain; active: {(active == "" ? "none" : active)}");
+        foreach (GameObject level in levels.Where(l => l.activeSelf))
+            foreach (GameObject g in PlayerLoop.Objects().Where(g => Under(g.transform.parent, level.transform) || g.name.EndsWith("(Clone)")))
+                Console.WriteLine($"  {g.name}{(g.activeSelf ? "" : " (inactive)")} {g.transform.position} z={ZRotation(g.transform):0}"
+                    + string.Concat(g.GetComponents<Behaviour>().Where(c => c is not MonoBehaviour).Select(c => " " + c.GetType().Name + (c.enabled ? ":on" : ":off"))));
         Console.WriteLine($"prefs: coins={PlayerPrefs.GetInt("coins")} unclocklevels={PlayerPrefs.GetInt("unclocklevels")} jellycol="
             + $"{PlayerPrefs.GetString("jellycol")} level={PlayerPrefs.GetString("level")} currentlevel={PlayerPrefs.GetString("currentlevel")}");
     }
+
+    static bool Under(Transform t, Transform level) => t != null && (t == level || Under(t.parent, level));
+
+    static double ZRotation(Transform t) => (Math.Atan2(-t.up.x, t.up.y) * 180 / Math.PI + 360) % 360;
 
     static string Name(UnityEngine.Object obj) => obj == null ? "-" : obj.name;
 }
