@@ -58,9 +58,7 @@ namespace UnityEngine
             }
 
             Input.down.Clear();
-            foreach (Object obj in destroyed)
-                if (obj is GameObject g) Remove(g);
-                else if (obj is Component c) c.gameObject.components.Remove(c);
+            foreach (GameObject g in destroyed.OfType<GameObject>()) Remove(g);
             destroyed.Clear();
             SceneManager.LoadPending();
         }

@@ -138,7 +138,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Vector3 up => rotation * new Vector3(0, 1, 0);
         public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
@@ -148,11 +147,9 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
-
         public void Normalize()
         {
-            float length = magnitude;
+            float length = (float)Math.Sqrt(x * x + y * y);
             this = length > 1e-5f ? new Vector2(x / length, y / length) : new Vector2(0, 0);
         }
 
