@@ -216,7 +216,8 @@ public class GameManager : MonoBehaviour {
         }
 
 
-        if (Input.GetKey(KeyCode.Space))
+        // Space is a reset for testing in the editor; in a player build it must not wipe progress.
+        if (Application.isEditor && Input.GetKey(KeyCode.Space))
         {
             PlayerPrefs.DeleteAll();
         }

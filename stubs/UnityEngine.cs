@@ -343,6 +343,9 @@ namespace UnityEngine
         /// <summary>Host: what the network reports.</summary>
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
+        /// <summary>The example runs as a player build, not in the editor.</summary>
+        public static bool isEditor => false;
+
         /// <summary>Host: set once the game asks to quit.</summary>
         public static bool quitRequested;
 

@@ -234,13 +234,13 @@ public class GameTests
     }
 
     [Fact]
-    public void SpaceWipesThePrefsAndTheNextLoadSeedsThemAgain()
+    public void SpaceDuringPlayKeepsProgressCoinsAndColours()
     {
         PlayerPrefs.SetInt("coins", 500);
+        PlayerPrefs.SetInt("bluejelly", 1);
+        Do("click LevelSelect 1");
         Do("key Space");
-        Assert.Equal((0, 0), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("unclocklevels")));
-        Do("click purchasepanel");
-        Assert.Equal((1, "red"), (PlayerPrefs.GetInt("unclocklevels"), PlayerPrefs.GetString("jellycol")));
+        Assert.Equal((500, 1, 1, "red"), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("unclocklevels"), PlayerPrefs.GetInt("bluejelly"), PlayerPrefs.GetString("jellycol")));
     }
 
     [Fact]
