@@ -463,10 +463,9 @@ public class GameManager : MonoBehaviour {
         bottom_buttons.SetActive(false);
 
         int no;
-        string mystring = name;
         PlayerPrefs.SetString("level", name);
        
-        int.TryParse(mystring, out no);
+        int.TryParse(name, out no);
 
         Debug.Log("no of parse  " + no);
         PlayerPrefs.SetInt("currentlevel", no);

@@ -37,7 +37,7 @@ public class instaiaefor22 : MonoBehaviour
             // 0.1.
             counter = Random.Range(0.1f, RandommaxFromzero);
         // Empty prefab or points arrays throw here.
-        GameObject i= Instantiate(prefab[Random.Range(0, prefab.Length)], points[Random.Range(0, points.Length)].position, Quaternion.identity);
+        Instantiate(prefab[Random.Range(0, prefab.Length)], points[Random.Range(0, points.Length)].position, Quaternion.identity);
             
         }
 
